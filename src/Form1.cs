@@ -151,9 +151,10 @@ namespace LARS_Extender
 			// The second weight set is shown only when the test file reported exactly "2" sets.
 			// FieldValidation checks the second-set boxes only while this group is visible.
 			grpWeightSet2.Visible = lr.WeightSets.Equals("2");
-			// Setting Checked raises CheckedChanged, which loads the last saved record. If the box
-			// is already checked, nothing is raised.
-			chkUseLast.Checked = true;
+			// For a new certificate, setting Checked raises CheckedChanged, which loads the last
+			// saved record; one loaded for update keeps its own fields.
+			if (updateFlag == false)
+				chkUseLast.Checked = true;
 			
 		}
 
