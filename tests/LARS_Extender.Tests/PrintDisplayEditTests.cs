@@ -8,10 +8,11 @@ namespace LARS_Extender.Tests
 {
 	public class PrintDisplayEditTests : LarsTest
 	{
-		private readonly PrintDisplayEdit window = new PrintDisplayEdit();
+		private readonly PrintDisplayEdit window;
 
 		public PrintDisplayEditTests()
 		{
+			window = new PrintDisplayEdit();
 			window.Show();
 		}
 
