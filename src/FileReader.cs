@@ -42,9 +42,13 @@ namespace LARS_Extender
 				// '='. "Name=A=B" yields "A=B".
 				split = currLine.Split(delimiter,2);
 				if (split[0] == info) 
+				{
+					infoFile.Close();
 					return split[1];
+				}
 				currLine = infoFile.ReadLine();
 			}		
+			infoFile.Close();
 			return "";
 		}
 

@@ -264,7 +264,7 @@ namespace LARS_Extender
 
 		private void btnDisplay_Click(object sender, System.EventArgs e)
 		{
-			PrintPreview pp = new PrintPreview(txtCertificateNo.Text, false);
+			PrintPreview pp = new PrintPreview(lr.CertificateNo, false);
 			pp.Show();
 		}
 

@@ -53,6 +53,9 @@ namespace LARS_Extender
 
             myLog.Debug("Initializing the Crystal Engine");
             CrystalDecisions.CrystalReports.Engine.ReportDocument cryRpt = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
+            // The report document is disposed with the form, whether or not it loads.
+            components = new System.ComponentModel.Container();
+            components.Add(cryRpt);
 
             try
             {
@@ -110,7 +113,7 @@ namespace LARS_Extender
                 // XML data set instead.
                 if (tableName.Substring(0,3) != "RPT")
                 {
-                    myLog.Debug("Adding an XML file reference (" + myRptData + ")");
+                    myLog.Debug("Adding an XML file reference (" + xmlFileLoc + ")");
                     logonInfo.ConnectionInfo.UserID = "";
                     logonInfo.ConnectionInfo.Password = "";
                     cryRpt.Database.Tables[i].SetDataSource(myRptData);

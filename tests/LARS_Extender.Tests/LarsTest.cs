@@ -19,9 +19,6 @@ namespace LARS_Extender.Tests
 		protected LarsTest()
 		{
 			Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
-			// FileReader.getInfo leaves its reader of install.config to the finalizer.
-			GC.Collect();
-			GC.WaitForPendingFinalizers();
 			File.WriteAllLines("install.config", new[] { "Name=Test Technician", "ID=12345678", "Country=US", "Language=EN" });
 		}
 

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using CrystalDecisions.Windows.Forms;
@@ -54,11 +55,18 @@ namespace LARS_Extender.Tests
 
 			Get<Button>(window, "btnDisplay").PerformClick();
 
-			string[] lines = Get<CrystalReportViewer>(OpenForms<PrintPreview>().Single(), "crystalReportViewer1").Lines;
+			PrintPreview preview = OpenForms<PrintPreview>().Single();
+			CrystalReportViewer viewer = Get<CrystalReportViewer>(preview, "crystalReportViewer1");
+			string[] lines = viewer.Lines;
 			Assert.Contains("Parameter ReportId: " + reportID, lines);
 			Assert.Contains("Parameter Passed_Summary_ReportId: " + reportID, lines);
 			Assert.Contains("Table RPT_Failed_Count;1: user LPBMUser", lines);
 			Assert.Contains(lines, line => line.StartsWith("Table Customer_Heading: Customer=Customer; Company=Company;"));
+
+			bool released = false;
+			((Component)viewer.ReportSource).Disposed += delegate { released = true; };
+			preview.Close();
+			Assert.True(released);
 		}
 
 		[Fact]
